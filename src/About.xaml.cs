@@ -1,0 +1,25 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using Microsoft.Phone.Controls;
+using Microsoft.Phone.Tasks;
+
+namespace 英语谚语900句
+{
+    public partial class About : PhoneApplicationPage
+    {
+        // 构造函数
+        public About()
+        {
+            InitializeComponent();
+        }
+
+        private void Button_Tap(object sender, GestureEventArgs e)
+        {
+            Microsoft.Phone.Tasks.MarketplaceSearchTask marketplaceSearchTask = new Microsoft.Phone.Tasks.MarketplaceSearchTask();
+            marketplaceSearchTask.ContentType = Microsoft.Phone.Tasks.MarketplaceContentType.Applications;
+            marketplaceSearchTask.SearchTerms = "GarlaLio";
+            marketplaceSearchTask.Show();
+        }
+    }
+}
