@@ -26,7 +26,7 @@ namespace 英语谚语900句
             somaAdViewer.StartAds();
             sr = new StreamReader(sri.Stream, System.Text.Encoding.Unicode);
             string strNowRecord = IsolatedStorageHelper.GetIsoSetting("NowCount");
-            if (strNowRecord == "")
+            if (strNowRecord == "" || strNowRecord == "0")
             {
                 this.nowNumber = 0;
                 IsolatedStorageHelper.SetSetting("NowCount", "0");

@@ -32,5 +32,57 @@ namespace 英语谚语900句.Tests
             Assert.Equal("英语谚语900句\n英语谚语900句：点“下一条”或向左滑动开始\n[广告 Pub=0 Adspace=0 Age=20 Country=]\n[上一条] [发短信] [关于] [下一条]", host.Screen());
             Assert.Equal("0", IsolatedStorageHelper.GetIsoSetting("NowCount"));
         }
+
+        [Fact]
+        public void NextGoesToTheEndAndRoundAgain()
+        {
+            var host = this.Start("4");
+            host.Run("下一条");
+            Assert.Contains("Actions speak louder than words.\n\n事实胜于雄辩。", host.Screen());
+            Assert.Equal("5", IsolatedStorageHelper.GetIsoSetting("NowCount"));
+            host.Run("下一条");
+            Assert.Contains("[消息] 已经到最后一条了！将重新从第一条开始！", this.console.ToString());
+            Assert.Contains("Where there is a will, there is a way.\n\n有志者，事竟成。", host.Screen());
+            Assert.Equal("1", IsolatedStorageHelper.GetIsoSetting("NowCount"));
+        }
+
+        [Fact]
+        public void PreviousStopsAtTheFirst()
+        {
+            var host = this.Start("2");
+            host.Run("上一条");
+            Assert.Equal("1", IsolatedStorageHelper.GetIsoSetting("NowCount"));
+            var first = host.Screen();
+            Assert.Contains("Where there is a will, there is a way.\n\n有志者，事竟成。", first);
+            host.Run("上一条");
+            Assert.Contains("[消息] 已经是第一条记录了！", this.console.ToString());
+            Assert.Equal(first, host.Screen());
+            Assert.Equal("1", IsolatedStorageHelper.GetIsoSetting("NowCount"));
+        }
+
+        [Fact]
+        public void HorizontalFlicksPageAndVerticalOnesDoNot()
+        {
+            var host = this.Start("2");
+            host.Run("flick left");
+            Assert.Contains("Time is money.\n\n时间就是金钱。", host.Screen());
+            host.Run("flick right");
+            var second = host.Screen();
+            Assert.Contains("Practice makes perfect.\n\n熟能生巧。", second);
+            host.Run("flick up");
+            host.Run("flick down");
+            Assert.Equal(second, host.Screen());
+            Assert.Equal("2", IsolatedStorageHelper.GetIsoSetting("NowCount"));
+        }
+
+        [Fact]
+        public void StartResumesAtTheSavedPlace()
+        {
+            Assert.Contains("A friend in need is a friend indeed.\n\n患难见真情。", this.Start("4").Screen());
+            var host = this.Start("0");
+            Assert.Contains("英语谚语900句：点“下一条”或向左滑动开始\n", host.Screen());
+            host.Run("下一条");
+            Assert.Contains("Where there is a will, there is a way.\n\n有志者，事竟成。", host.Screen());
+        }
     }
 }
