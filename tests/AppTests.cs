@@ -84,5 +84,39 @@ namespace 英语谚语900句.Tests
             host.Run("下一条");
             Assert.Contains("Where there is a will, there is a way.\n\n有志者，事竟成。", host.Screen());
         }
+
+        [Fact]
+        public void SmsCarriesTheProverbOnScreen()
+        {
+            var host = this.Start("3");
+            var screen = host.Screen();
+            host.Run("发短信");
+            Assert.Contains("[短信] 收件人：\nTime is money.\n\n时间就是金钱。\n", this.console.ToString());
+            Assert.Equal(screen, host.Screen());
+        }
+
+        [Fact]
+        public void AboutSearchesMarketplaceAndBackReturnsToTheSamePage()
+        {
+            var host = this.Start("2");
+            var screen = host.Screen();
+            host.Run("关于");
+            Assert.Equal("[更多应用]", host.Screen());
+            host.Run("更多应用");
+            Assert.Contains("[Marketplace 搜索] Applications：GarlaLio", this.console.ToString());
+            // 新建的主页会按保存的位置显示第 4 条
+            IsolatedStorageHelper.SetSetting("NowCount", "4");
+            host.Run("back");
+            Assert.Equal(screen, host.Screen());
+        }
+
+        [Fact]
+        public void BackOnMainPageStopsAdsAndCloses()
+        {
+            var host = this.Start("1");
+            host.Run("back");
+            Assert.False(host.Running);
+            Assert.DoesNotContain("[广告", host.Screen());
+        }
     }
 }
