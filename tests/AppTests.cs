@@ -118,5 +118,24 @@ namespace 英语谚语900句.Tests
             Assert.False(host.Running);
             Assert.DoesNotContain("[广告", host.Screen());
         }
+
+        [Fact]
+        public void MpageStartsFromItsTileAndPagesEnglish900()
+        {
+            var host = this.Start("", "/Mpage.xaml");
+            Assert.Contains("英语900句：日常英语，点“下一条”开始\n[广告 Pub=0 Adspace=0 Age=20 Country=China]", host.Screen());
+            host.Run("下一条");
+            Assert.Contains("How are you?\n\n你好吗？", host.Screen());
+        }
+
+        [Fact]
+        public void FilesAreSavedReadAndDeleted()
+        {
+            IsolatedStorageHelper.SaveToFile("notes", "a.txt", "Time is money.\n时间就是金钱。");
+            Assert.Equal("Time is money.时间就是金钱。", IsolatedStorageHelper.ReadFromFile("notes\\a.txt"));
+            Assert.True(IsolatedStorageHelper.DeleteFile("notes", "a.txt"));
+            Assert.False(IsolatedStorageHelper.DeleteFile("notes", "a.txt"));
+            Assert.False(IsolatedStorageHelper.DeleteFile("missing", "a.txt"));
+        }
     }
 }
