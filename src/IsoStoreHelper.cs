@@ -29,7 +29,7 @@ namespace 英语谚语900句
         }
 
         //写文件
-        public static void SaveToFile(string pathname, string filename, string scheduContent)
+        public static void SaveToFile(string pathname, string filename, string fileContent)
         {
             using (IsolatedStorageFile isolatedStorageFile = IsolatedStorageFile.GetUserStoreForApplication())
             {
@@ -39,7 +39,7 @@ namespace 英语谚语900句
                }
                 using (StreamWriter streamWriter = new StreamWriter(new IsolatedStorageFileStream(pathname + "\\" + filename, System.IO.FileMode.Create, isolatedStorageFile)))
                 {
-                    streamWriter.Write(scheduContent);
+                    streamWriter.Write(fileContent);
                 }
             }
         }
