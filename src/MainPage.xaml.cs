@@ -118,7 +118,7 @@ namespace 英语谚语900句
 
         private void GestureListener_Flick(object sender, FlickGestureEventArgs e)
         {
-            if ((e.Direction).ToString() == "Horizontal")
+            if (e.Direction == Orientation.Horizontal)
             {
                 // 向左滑动
                 if ((Math.Round(e.Angle) > 135) && (Math.Round(e.Angle) < 225))
