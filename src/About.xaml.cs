@@ -16,8 +16,8 @@ namespace 英语谚语900句
 
         private void Button_Tap(object sender, GestureEventArgs e)
         {
-            Microsoft.Phone.Tasks.MarketplaceSearchTask marketplaceSearchTask = new Microsoft.Phone.Tasks.MarketplaceSearchTask();
-            marketplaceSearchTask.ContentType = Microsoft.Phone.Tasks.MarketplaceContentType.Applications;
+            MarketplaceSearchTask marketplaceSearchTask = new MarketplaceSearchTask();
+            marketplaceSearchTask.ContentType = MarketplaceContentType.Applications;
             marketplaceSearchTask.SearchTerms = "GarlaLio";
             marketplaceSearchTask.Show();
         }

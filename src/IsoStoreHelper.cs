@@ -17,7 +17,7 @@ namespace 英语谚语900句
 
             using (IsolatedStorageFile isolatedStorageFile = IsolatedStorageFile.GetUserStoreForApplication())
             {
-                using (StreamReader streamReader = new StreamReader(new IsolatedStorageFileStream(path, System.IO.FileMode.Open, isolatedStorageFile)))
+                using (StreamReader streamReader = new StreamReader(new IsolatedStorageFileStream(path, FileMode.Open, isolatedStorageFile)))
                 {
                     while (streamReader.Peek() > 0)
                     {
@@ -37,7 +37,7 @@ namespace 英语谚语900句
                {
                    isolatedStorageFile.CreateDirectory(pathname);
                }
-                using (StreamWriter streamWriter = new StreamWriter(new IsolatedStorageFileStream(pathname + "\\" + filename, System.IO.FileMode.Create, isolatedStorageFile)))
+                using (StreamWriter streamWriter = new StreamWriter(new IsolatedStorageFileStream(pathname + "\\" + filename, FileMode.Create, isolatedStorageFile)))
                 {
                     streamWriter.Write(fileContent);
                 }
