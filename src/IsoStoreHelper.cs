@@ -73,8 +73,7 @@ namespace 英语谚语900句
         //存储应用程序设置
         public static void SetSetting(string settingName, string settingValue)
         {
-            IsolatedStorageSettings appSettings = IsolatedStorageSettings.ApplicationSettings;
-            appSettings[settingName] = settingValue;
+            IsolatedStorageSettings.ApplicationSettings[settingName] = settingValue;
         }
 
         //读取应用程序设置
